@@ -1,0 +1,21 @@
+namespace Plugin
+{
+    public static class Consts
+    {
+        public const int PluginLicenseModuleId = 21016318;
+
+        public const string SentryDsn = "https://SENTRY_PUBLIC_KEY@sentry.example/56";
+
+        public const string ElkUrl = "https://logs.example";
+
+        public const string ReleaseVersion = "0.13.17";
+
+        public const string ReleaseType = "dev";
+
+        public const string ProjectName = "iiko-sailplay";
+
+        public const string SourceName = "plugin";
+
+        public const string PluginName = "SailPlayPlugin";
+    }
+}
