@@ -35,7 +35,7 @@ namespace Sentry.Serilog
                 SentrySdk.CaptureEvent(new SentryEvent(logEvent.Exception)
                 {
                     Message = message,
-                    Level = (SentryLevel)Math.Max(0, (int)logEvent.Level - 1)
+                    Level = (SentryLevel)((int)logEvent.Level - 1)
                 });
             }
             else if (logEvent.Level >= _options.MinimumBreadcrumbLevel)
