@@ -6,13 +6,25 @@ namespace Example
 {
     public class HostLog : ILog
     {
-        public void Error(string message) => Console.WriteLine("ERROR " + message);
+        public void Error(string message)
+        {
+            Console.WriteLine("ERROR " + message);
+        }
 
-        public void Error(string message, Exception exception) => Console.WriteLine("ERROR " + message + Environment.NewLine + exception);
+        public void Error(string message, Exception exception)
+        {
+            Console.WriteLine("ERROR " + message + Environment.NewLine + exception);
+        }
 
-        public void Info(string message) => Console.WriteLine("INFO " + message);
+        public void Info(string message)
+        {
+            Console.WriteLine("INFO " + message);
+        }
 
-        public void Warn(string message) => Console.WriteLine("WARN " + message);
+        public void Warn(string message)
+        {
+            Console.WriteLine("WARN " + message);
+        }
     }
 
     public class HostOperations : IOperationService
@@ -24,9 +36,15 @@ namespace Example
             _args = args;
         }
 
-        public ITerminal GetHostTerminal() => _args.Length > 0 ? new Terminal { Id = Guid.NewGuid(), Name = _args[0] } : null;
+        public ITerminal GetHostTerminal()
+        {
+            return _args.Length > 0 ? new Terminal { Id = Guid.NewGuid(), Name = _args[0] } : null;
+        }
 
-        public IRestaurant GetHostRestaurant() => _args.Length > 2 ? new Restaurant { Name = _args[1], DepartmentCode = _args[2] } : null;
+        public IRestaurant GetHostRestaurant()
+        {
+            return _args.Length > 2 ? new Restaurant { Name = _args[1], DepartmentCode = _args[2] } : null;
+        }
     }
 
     public class Terminal : ITerminal
